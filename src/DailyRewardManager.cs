@@ -1,0 +1,75 @@
+using UnityEngine;
+using System.Collections;
+using System;
+
+/// <summary>
+/// Tracks time across sessions in PlayerPrefs to decide when a daily reward is due.
+/// </summary>
+public class DailyRewardManager : MonoBehaviour 
+{
+	public delegate void ClaimReward();
+
+	private DateTime currentDate;
+	private DateTime oldDate;
+
+    public static event ClaimReward OnClaimReward;
+
+
+	void Awake()
+	{
+
+        if (PlayerPrefs.GetInt(MyPlayerPrefs.playingForTheFirstTime,0) == 0)
+        {
+            PlayerPrefs.SetInt(MyPlayerPrefs.playingForTheFirstTime, 1);
+        }
+
+		// The session start is recorded only once per process, because the static flag survives
+		// scene reloads.
+		if(!GameConstants.adjustTimer)
+		{
+			GameConstants.adjustTimer = true;
+			long StartedAt = Convert.ToInt64(System.DateTime.Now.ToBinary().ToString());
+			GameConstants.gameStartTime = StartedAt;
+		}
+		currentDate = System.DateTime.Now;
+		// On the first run the stored time defaults to now, so the difference starts at zero.
+		long tempOld = Convert.ToInt64(PlayerPrefs.GetString("sysString", System.DateTime.Now.ToBinary().ToString()));
+		oldDate = DateTime.FromBinary(tempOld);
+		TimeSpan difference1 = currentDate.Subtract(oldDate);
+		// The stored total is parsed from TimeSpan.ToString, so saved and parsed formats must
+		// match.
+		TimeSpan totalDifference1 = TimeSpan.Parse(PlayerPrefs.GetString("differnce", difference1.ToString()));
+		GameConstants.difference = totalDifference1;
+		GameConstants.difference += difference1;
+		Debug.Log(GameConstants.difference.Hours);
+		// After more than 23 hours the accumulated time resets to zero.
+		if (GameConstants.difference.TotalHours > 23)
+		{
+			Debug.Log("Claim Reward");
+			GameConstants.difference -= GameConstants.difference;
+		}
+	}
+	void OnApplicationQuit ()
+	{
+		currentDate = System.DateTime.Now;
+		long temp = GameConstants.gameStartTime;
+		oldDate = DateTime.FromBinary(temp);
+		TimeSpan tempDifference = currentDate.Subtract(oldDate);
+		// Adds this session's length to the total so time played also counts toward the day.
+		GameConstants.difference += tempDifference;
+		Debug.Log(GameConstants.difference);
+		// The key names sysString and differnce must stay as spelled or saved progress is lost.
+		PlayerPrefs.SetString("sysString", System.DateTime.Now.ToBinary().ToString());
+		PlayerPrefs.SetString("differnce", GameConstants.difference.ToString());
+	}
+
+   IEnumerator ShowDailyAward()
+    {
+        yield return new WaitForSeconds(1);
+        if (OnClaimReward != null)
+        {
+            OnClaimReward();
+        }
+    }
+
+}
