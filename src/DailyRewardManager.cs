@@ -46,6 +46,7 @@ public class DailyRewardManager : MonoBehaviour
 		if (GameConstants.difference.TotalHours > 23)
 		{
 			Debug.Log("Claim Reward");
+			StartCoroutine(ShowDailyAward());
 			GameConstants.difference -= GameConstants.difference;
 		}
 	}

@@ -106,6 +106,26 @@ public class GpUiManager : MonoBehaviour
         // level's complete and fail dialogues would never open.
         GameConstants.levelFailed = false;
         GameConstants.levelComplete = false;
+        LevelHandler.SetLevelType += SetLevelType;
+        LevelHandler.SetLevelObjectiveText += ShowObjectiveDialogue;
+        ObjectiveDialogueHandler.ShowControls += ShowControls;
+        PauseHandler.ShowGameControls += ShowControls;
+        HeroControllerExtension.NormalizedHealthLeft += UpdateHealthBar;
+        HeroControllerExtension.HasPickedUpPerson += HasPickedUp;
+        LauncherMechanics_Handler.SetRocketButton += setRocketLauncherButton;
+        FinalSpotHandler.LevelCompleteHandler += ShowLevelCompleteDialogue;
+    }
+
+    private void OnDisable()
+    {
+        LevelHandler.SetLevelType -= SetLevelType;
+        LevelHandler.SetLevelObjectiveText -= ShowObjectiveDialogue;
+        ObjectiveDialogueHandler.ShowControls -= ShowControls;
+        PauseHandler.ShowGameControls -= ShowControls;
+        HeroControllerExtension.NormalizedHealthLeft -= UpdateHealthBar;
+        HeroControllerExtension.HasPickedUpPerson -= HasPickedUp;
+        LauncherMechanics_Handler.SetRocketButton -= setRocketLauncherButton;
+        FinalSpotHandler.LevelCompleteHandler -= ShowLevelCompleteDialogue;
     }
 
     IEnumerator ShowRealLoading()
@@ -525,6 +545,7 @@ public class GpUiManager : MonoBehaviour
        
         yield return new WaitForSeconds(0.5f);
         reasonsOfLevelFail[GameConstants.reasonOfFailure].SetActive(true);
+        ShowInApp();
         yield return new WaitForSeconds(0.3f);
         SoundManager.instance.PlayStampSound();
     }

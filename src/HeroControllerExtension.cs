@@ -31,6 +31,14 @@ public class HeroControllerExtension : MonoBehaviour {
             healthLeft = healthLeft * 2;
             totalHealth = totalHealth * 2;
         }
+        LevelHandler.ShowWeaponary += ShowWeaponary;
+        GpUiManager.OnEquipWeaponPressed += ShowWeaponary;
+    }
+
+    private void OnDisable()
+    {
+        LevelHandler.ShowWeaponary -= ShowWeaponary;
+        GpUiManager.OnEquipWeaponPressed -= ShowWeaponary;
     }
     /// <summary>
     /// Damage is ignored once the level has ended, and health is clamped at 0 so the normalized

@@ -24,6 +24,7 @@ public class HiestHandler : MonoBehaviour {
             ShowLevelObjective();
         }
         realCriminals.SetActive(true);
+        StartCoroutine(PoliceStationHandling());
     }
     IEnumerator PoliceStationHandling() {
        

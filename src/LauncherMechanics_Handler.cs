@@ -12,6 +12,16 @@ public class LauncherMechanics_Handler : MonoBehaviour {
     public GameObject rocketSpawn_Point;
     public GameObject rocket;
 
+    void OnEnable()
+    {
+        GpUiManager.OnRocketFirePressed += rocketLauncher_Clicked;
+    }
+
+    void OnDisable()
+    {
+        GpUiManager.OnRocketFirePressed -= rocketLauncher_Clicked;
+    }
+
     /// <summary>
     /// Nothing here blocks a second click. Only the button lock stops repeated firing.
     /// </summary>

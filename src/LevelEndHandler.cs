@@ -121,7 +121,13 @@ public class LevelEndHandler : MonoBehaviour
 
     public void WatchVideoClicked()
     {
-
+        SoundManager.instance.PlayButtonClickSound();
+        GameConstants.unlockNextLevel = true;
+        ConsoliGSSUtills.showRewardedVideo();
+        if (ConsoliAds.Instance.IsRewardedVideoAvailable(4))
+        {
+            VideoCompleted();
+        }
     }
 
     /// <summary>

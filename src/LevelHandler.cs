@@ -50,8 +50,8 @@ public class LevelHandler : MonoBehaviour
         // Child index equals the level number, so there must be a child for every playable level.
         currentLevel = GameConstants.currentLevel;
 
-        // Levels above TotalLevels log their own number; all others share one label.
-        if (currentLevel > GameConstants.TotalLevels)
+        // Levels up to TotalLevels log their own number; the robot battles above share one label.
+        if (currentLevel <= GameConstants.TotalLevels)
         {
             string level = currentLevel.ToString();
             ConsoliPELDERIXUtills.logScreen(ConsoliAds.Instance.productName + "Level " + level +" Started.");

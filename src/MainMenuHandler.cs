@@ -16,7 +16,24 @@ public class MainMenuHandler : MonoBehaviour
     public GameObject rateUsDialogue;
     public GameObject storeDialogue;
     public GameObject dummyEnvironment;
+    public GameObject dailyAwardDialogue;
     bool once;
+
+    void OnEnable()
+    {
+        DailyRewardManager.OnClaimReward += ShowDailyAwardDialogue;
+    }
+
+    void OnDisable()
+    {
+        DailyRewardManager.OnClaimReward -= ShowDailyAwardDialogue;
+    }
+
+    void ShowDailyAwardDialogue()
+    {
+        dailyAwardDialogue.SetActive(true);
+    }
+
     // Use this for initialization
     void Start()
     {

@@ -49,6 +49,17 @@ public class MiniGun_FireScript_Handler : MonoBehaviour
     public delegate void BulletsFired(GameObject enemy);
     public static event BulletsFired GunBulletsFired;
     public Transform ParentTransform;
+
+    void OnEnable()
+    {
+        GpUiManager.OnFirePressed += fireButton_State;
+    }
+
+    void OnDisable()
+    {
+        GpUiManager.OnFirePressed -= fireButton_State;
+    }
+
     void Start()
     {
         pst = bulletTracer.GetComponent<ParticleSystem>();
@@ -199,6 +210,8 @@ public class MiniGun_FireScript_Handler : MonoBehaviour
 
 	void fireBarrel_Rotation()
 	{
+        miniGun_FrontSideRotator.transform.Rotate(0, 0, barrelRotationSpeed * Time.deltaTime);
+        miniGun_FrontSideRotator.transform.GetChild(0).GetComponent<MeshRenderer>().enabled = true;
 	}
 
 

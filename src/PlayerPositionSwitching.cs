@@ -21,6 +21,18 @@ public class PlayerPositionSwitching : MonoBehaviour
     {
     }
 
+    void OnEnable()
+    {
+        GpUiManager.OnSwitchTojetMode += ConvertyToJet;
+        GpUiManager.OnSwitchToRobotMode += ConvertyToRobot;
+    }
+
+    void OnDisable()
+    {
+        GpUiManager.OnSwitchTojetMode -= ConvertyToJet;
+        GpUiManager.OnSwitchToRobotMode -= ConvertyToRobot;
+    }
+
     public void ConvertyToJet()
     {
         StartCoroutine(TransferRobotToJet());

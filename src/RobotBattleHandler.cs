@@ -46,6 +46,7 @@ public class RobotBattleHandler : MonoBehaviour
         for (var i = 0; i < numberOfEnemiesToSpawn; i++)
         {
             newPositions[i] = Random.Range(0, spawnPositions.Length);
+            positionMatched = true;
 
             // A candidate is redrawn until it differs from every position used by the previous
             // wave. spawnPositions needs more points than that wave used, or this never ends.

@@ -31,6 +31,7 @@ namespace UnityStandardAssets.Effects
             }
             foreach (var rb in rigidbodies)
             {
+                rb.AddExplosionForce(explosionForce*multiplier, transform.position, r);
             }
         }
     }

@@ -13,7 +13,9 @@ namespace UnityStandardAssets.Effects
             var systems = GetComponentsInChildren<ParticleSystem>();
             foreach (var system in systems)
             {
-                
+                var main = system.main;
+                main.startSizeMultiplier *= multiplier;
+                main.startSpeedMultiplier *= multiplier;
             }
         }
     }
