@@ -1,4 +1,5 @@
-// Replaces the character asset's damage script: hit points drop with each hit, and at 0 the character dies and its object is deactivated.
+// Replaces the character asset's damage script: hit points drop with each hit, and at 0 the character dies: its object is deactivated at the next frame.
+using System.Collections;
 using UnityEngine;
 
 public class CharacterDamage : MonoBehaviour
@@ -9,6 +10,12 @@ public class CharacterDamage : MonoBehaviour
     {
         if (hitPoints <= 0) return;
         hitPoints -= damage;
-        if (hitPoints <= 0) gameObject.SetActive(false);
+        if (hitPoints <= 0) StartCoroutine(Die());
+    }
+
+    IEnumerator Die()
+    {
+        yield return null;
+        gameObject.SetActive(false);
     }
 }
