@@ -66,7 +66,7 @@ public static class GamePlayScene
 
     static void Build()
     {
-        ConsoliAds.Instance.productName = "Robot City";
+        ConsoliAds.Instance.productName = "Robot game";
         prefabs = Obj("Prefabs", null, false);
         var flow = Obj("GameFlow");
         var gameFlow = Add<GameFlowHandler>(flow);

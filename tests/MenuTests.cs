@@ -118,5 +118,8 @@ public class MenuTests : SceneTest
         Open(arrange: () => PlayerPrefs.SetString("differnce", TimeSpan.FromHours(20).ToString()));
         Do("wait 2");
         Assert.False(Active("DailyAwardDialogue"));
+        Do("quit");
+        Assert.True(TimeSpan.Parse(PlayerPrefs.GetString("differnce")) > TimeSpan.FromHours(20));
+        Assert.NotEqual("", PlayerPrefs.GetString("sysString"));
     }
 }
