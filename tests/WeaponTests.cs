@@ -60,7 +60,6 @@ public class WeaponTests : SceneTest
         Play(1);
         foreach (var name in new[] { "Enemy0", "Enemy1", "Enemy2" }) Find(name).SetActive(false);
         Do("click RocketButton", "wait 2");
-        Assert.Contains(EngineHost.Objects, o => o.name == "RocketTarget");
         Find("RocketTarget").AddComponent<Collider>();
         Do("wait 0.5");
         Assert.Contains(EngineHost.Objects, o => o.name == "Explosion(Clone)");

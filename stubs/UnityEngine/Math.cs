@@ -105,5 +105,5 @@ namespace UnityEngine
         public static float Range(float min, float max) => min + (float)generator.NextDouble() * (max - min);
     }
 
-    public enum KeyCode { None, Escape, Space, Return }
+    public enum KeyCode { None, Escape }
 }

@@ -72,8 +72,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-        public T[] GetComponentsInChildren<T>() => transform.GetComponentsInChildren<T>();
-        public bool CompareTag(string t) => tag == t;
 
         public static GameObject FindWithTag(string t) => FindGameObjectsWithTag(t).FirstOrDefault();
         public static GameObject FindGameObjectWithTag(string t) => FindWithTag(t);
@@ -170,7 +168,6 @@ namespace UnityEngine
         /// <summary>Stops only the coroutines that were started by this name.</summary>
         public void StopCoroutine(string methodName) => routines.RemoveAll(c => c.methodName == methodName);
         public void StopCoroutine(IEnumerator routine) => routines.RemoveAll(c => c.routine == routine);
-        public void StopAllCoroutines() => routines.Clear();
 
         public void Invoke(string methodName, float time) => StartCoroutine(Delayed(methodName, time));
 

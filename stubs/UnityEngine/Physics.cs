@@ -35,7 +35,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public Vector3 point;
-        public float distance;
         public Transform transform => collider?.transform;
     }
 
@@ -67,7 +66,7 @@ namespace UnityEngine
                 float t = (-b - (float)Math.Sqrt(disc)) / (2 * a);
                 if (t < 0 || t > 1 || t >= best) continue;
                 best = t;
-                hit = new RaycastHit { collider = c, point = start + d * t, distance = d.magnitude * t };
+                hit = new RaycastHit { collider = c, point = start + d * t };
             }
             return hit.collider != null;
         }

@@ -33,7 +33,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => Values[key] = value;
         public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         public static void SetString(string key, string value) => Values[key] = value;
-        public static bool HasKey(string key) => Values.ContainsKey(key);
         public static void DeleteAll() => Values.Clear();
 
         public static void Save()
