@@ -90,8 +90,19 @@ public class Commands
         if (o.GetComponent<Image>() is Image image) state += ", fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
         if (o.GetComponent<AudioSource>() is AudioSource sound) state += sound.isPlaying ? ", sound playing" : ", sound silent";
         if (o.GetComponent<CharacterDamage>() is CharacterDamage character) state += ", hit points " + character.hitPoints;
+        if (o.GetComponent<Animation>() is Animation animation)
+            state += string.Concat(animation.Cast<AnimationState>().Where(s => animation.IsPlaying(s.name)).Select(s => ", playing " + s.name));
+        if (o.GetComponent<Animator>() is Animator animator)
+            state += ", animator " + (animator.runtimeAnimatorController?.name ?? "none")
+                + string.Concat(animator.parameters.Where(p => animator.GetBool(p.name)).Select(p => ", " + p.name + " on"));
+        if (o.GetComponent<Text>() == null && o.GetComponent<Image>() == null && o.GetComponent<Button>() == null)
+            state += ", at " + Three(o.transform.position, double.PositiveInfinity) + ", turned " + Three(o.transform.eulerAngles, 360);
         return state;
     }
+
+    /// <summary>A vector to one decimal; an angle of 360 is 0.</summary>
+    static string Three(Vector3 v, double wrap)
+        => "(" + string.Join(", ", new[] { v.x, v.y, v.z }.Select(n => (Math.Round(n, 1) % wrap + 0.0).ToString("0.0", CultureInfo.InvariantCulture))) + ")";
 
     /// <summary>The open screens and dialogues, then the buttons that can be clicked.</summary>
     void Look()

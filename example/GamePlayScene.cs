@@ -328,7 +328,8 @@ public static class GamePlayScene
         jet.tag = "Jet";
         Col(jet, 1, true);
         Add<JetToRobotConversionTriger>(jet, t => { t.FlightSystemhandler = Add<FlightSystem>(jet); t.groundcarbutton = groundCar; });
-        forms.robot = player;
+        // The playing robot moves as the player: the start point and `goto` move it, not the container.
+        forms.robot = robots[GameConstants.currentRobot];
         forms.jet = jet;
         forms.robotcam = robotCam;
         forms.jetcam = Obj("JetCam", level, false);
@@ -339,10 +340,11 @@ public static class GamePlayScene
         Add<RVP.BikeControl>(bike.vehicle[0]);
         bike.BikeCamera = Obj("BikeCamera", level, false);
         bike.bikeCam = Add<RVP.BikeCamera>(bike.BikeCamera);
-        bike.TransformerRobo = Obj("TransformerRobo", level, false);
+        // Carried by the robot, so the bike appears where the robot stands.
+        bike.TransformerRobo = Obj("TransformerRobo", forms.robot, false);
         Anim(bike.TransformerRobo, ("BikeToRobot", 3), ("RobotToBike", 3));
         bike.GpButtons = new[] { fly, pickUp, fire, equip };
-        bike.Robot = player;
+        bike.Robot = forms.robot;
         bike.RobotCam = robotCam;
         bike.BikeButton = bikeButton;
         bike.RobotButton = robotButton;
@@ -550,14 +552,22 @@ public static class GamePlayScene
                 r.liveEnvironment = Obj("LiveEnvironment", go);
                 r.traffic = Obj("Traffic", go);
             });
-            Obj("RocketTarget", go, true, 0, 1, 30).tag = "Target";
+            RocketTarget(go);
         }
         else if (model.isShootingLevel || model.isDualLevel)
         {
             model.criminalCount = 3;
             for (int k = 0; k < model.criminalCount; k++) Enemy("Enemy" + k, enemies, 15 + 5 * k);
-            Obj("RocketTarget", go, true, 0, 1, 25).tag = "Target";
+            RocketTarget(go);
         }
+    }
+
+    /// <summary>What a rocket that meets no enemy homes on and explodes against: beyond the enemies and the minigun's reach.</summary>
+    static void RocketTarget(GameObject level)
+    {
+        var target = Obj("RocketTarget", level, true, 0, 1, 45);
+        target.tag = "Target";
+        Col(target, 1);
     }
 
     static void BuildPrefabs()

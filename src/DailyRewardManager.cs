@@ -48,6 +48,8 @@ public class DailyRewardManager : MonoBehaviour
 			Debug.Log("Claim Reward");
 			StartCoroutine(ShowDailyAward());
 			GameConstants.difference -= GameConstants.difference;
+			PlayerPrefs.SetString("sysString", currentDate.ToBinary().ToString());
+			PlayerPrefs.SetString("differnce", GameConstants.difference.ToString());
 		}
 	}
 	void OnApplicationQuit ()

@@ -108,6 +108,7 @@ public class GameManagerBike: MonoBehaviour
 		yield return new WaitForSeconds (Anim.clip.length);
 		TransformerRobo.SetActive (false);
 		Robot.gameObject.transform.GetChild (0).gameObject.SetActive (true);
+		ButtonActive ();
 		// Restores the same child that ToBike hid.
 		RobotCam.gameObject.transform.GetChild (1).gameObject.transform.GetChild (0).gameObject.transform.GetChild (0).gameObject.SetActive (true);
 

@@ -195,12 +195,12 @@ public class GpUiManager : MonoBehaviour
 
     /// <summary>
     /// The button's overlay child is reset to empty and refilled only when the state actually
-    /// changes from interactable to not. Calling this twice with the same value takes the else
+    /// changes from interactable to not. Any other call, unlocking included, takes the else
     /// branch instead.
     /// </summary>
     public void setRocketLauncherButton(bool check)
     {
-        if (rocketLauncherButton.interactable.Equals(!check))
+        if (rocketLauncherButton.interactable.Equals(!check) && !check)
         {
             StartCoroutine(fillNow());
             rocketLauncherButton.gameObject.transform.GetChild(0).gameObject.SetActive(true);

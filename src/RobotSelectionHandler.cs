@@ -168,9 +168,9 @@ public class RobotSelectionHandler : MonoBehaviour, IGSSInAppPurchases
 
     private void HideUnlockAllButton()
     {
-        // The button hides only when all five keys, including robot3, are 1.
+        // The button hides when the four keys that buying writes are 1.
         if (PlayerPrefs.GetInt(MyPlayerPrefs.robot1, 0) == 1 && PlayerPrefs.GetInt(MyPlayerPrefs.robot2, 0) == 1 &&
-            PlayerPrefs.GetInt(MyPlayerPrefs.robot3, 0) == 1 && PlayerPrefs.GetInt(MyPlayerPrefs.robot4, 0) == 1 &&
+            PlayerPrefs.GetInt(MyPlayerPrefs.robot4, 0) == 1 &&
             PlayerPrefs.GetInt(MyPlayerPrefs.robot5, 0) == 1)
         {
             unloackAllButton.SetActive(false);

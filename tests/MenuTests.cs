@@ -114,6 +114,8 @@ public class MenuTests : SceneTest
         Do("click Claim");
         Assert.Equal(50, PlayerPrefs.GetInt(MyPlayerPrefs.coins));
         Assert.False(Active("DailyAwardDialogue"));
+        Do("click AboutUs", "click AboutBack", "wait 2");
+        Assert.False(Active("DailyAwardDialogue"));
 
         Open(arrange: () => PlayerPrefs.SetString("differnce", TimeSpan.FromHours(20).ToString()));
         Do("wait 2");

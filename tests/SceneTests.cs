@@ -65,33 +65,34 @@ public class SceneTests : SceneTest
     public void RobotTurnsIntoAJetAndBack()
     {
         Play(1);
-        Do("click JetButton");
-        Assert.False(Active("Player"));
+        Do("goto ConversionZone", "click JetButton");
+        Assert.False(Active("Robot0"));
         Assert.True(Active("RobotToJet") && Active("JetControls") && !Active("RobotControls"));
         Do("wait 4");
         Assert.True(Active("Jet") && Active("JetCam"));
-        Do("wait 2.7");
+        Do("wait 1");
         Assert.Equal(5, Get<FlightSystem>("Jet").Speed);
         Assert.True(Active("GroundCarButton"));
         Do("wait 5");
         Assert.Equal(20, Get<FlightSystem>("Jet").Speed);
         Assert.False(Active("GroundCarButton"));
         Do("click RobotModeButton", "wait 4.1");
-        Assert.True(Active("Player") && Active("RobotControls") && !Active("Jet"));
-        Assert.Equal(Find("Jet").transform.position.z, Find("Player").transform.position.z, 1);
+        Assert.True(Active("Robot0") && Active("RobotControls") && !Active("Jet"));
+        Assert.Equal(Find("Jet").transform.position.z, Find("Robot0").transform.position.z, 1);
     }
 
     [Fact]
     public void RobotTurnsIntoABikeAndBack()
     {
         Play(2);
-        Do("click BikeButton");
-        Assert.False(Active("Robots"));
+        Do("goto PickUpPoint", "click BikeButton");
+        Assert.False(Active("Model") || Active("FlyButton"));
         Assert.True(Get<Animation>("TransformerRobo").IsPlaying("RobotToBike"));
         Assert.Equal(1.5f, Get<Animation>("TransformerRobo")["RobotToBike"].speed);
         Assert.False(Active("Crosshair"));
         Do("wait 2.1");
         Assert.True(Active("Bike") && Active("BikeControls") && !Active("RobotCam"));
+        Assert.Equal(10, Find("Bike").transform.position.x, 1);
         Find("Bike").transform.position = new Vector3(5, 0, 5);
         Do("wait 1");
         Assert.True(Active("RobotButton"));
@@ -100,8 +101,9 @@ public class SceneTests : SceneTest
         Assert.True(Get<Animation>("TransformerRobo").IsPlaying("BikeToRobot"));
         Assert.False(Active("Bike") || Active("BikeControls"));
         Do("wait 3.1");
-        Assert.True(Active("Robots") && Active("Crosshair"));
-        Assert.Equal(5, Find("Player").transform.position.x, 1);
+        Assert.True(Active("Model") && Active("Crosshair"));
+        Assert.True(Active("FlyButton") && Active("PickUpButton") && Active("FireButton") && Active("EquipWeaponButton"));
+        Assert.Equal(5, Find("Robot0").transform.position.x, 1);
         Do("wait 1");
         Assert.True(Active("BikeButton"));
         NoErrors();

@@ -93,6 +93,16 @@ public class ShopTests : SceneTest
     }
 
     [Fact]
+    public void BuyingEveryRobotHidesUnlockAllRobots()
+    {
+        Open(arrange: () => { PlayerPrefs.SetInt(MyPlayerPrefs.RobotSelectionFirstTime, 1); PlayerPrefs.SetInt(MyPlayerPrefs.coins, 5000); });
+        Do("click Play", "click Level0");
+        for (int i = 1; i <= 4; i++) Do("click RightArrow", "click Buy", "click Yes", "click OK");
+        Assert.Equal(0, PlayerPrefs.GetInt(MyPlayerPrefs.coins));
+        Assert.False(Active("UnlockAllRobots"));
+    }
+
+    [Fact]
     public void ShopVideoPaysCoinsAndUnlockAllRobotsNeedsPayment()
     {
         Open(arrange: () => PlayerPrefs.SetInt(MyPlayerPrefs.RobotSelectionFirstTime, 1));

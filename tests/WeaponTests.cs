@@ -50,6 +50,7 @@ public class WeaponTests : SceneTest
         Assert.False(button.interactable);
         Do("wait 0.3");
         Assert.True(button.interactable);
+        Assert.False(Active("RocketOverlay"));
         Assert.False(Get<SoundManager>("SoundManager").playRocketSoundOnce);
         NoErrors();
     }
@@ -58,10 +59,7 @@ public class WeaponTests : SceneTest
     public void ARocketThatMissesExplodes()
     {
         Play(1);
-        foreach (var name in new[] { "Enemy0", "Enemy1", "Enemy2" }) Find(name).SetActive(false);
-        Do("click RocketButton", "wait 2");
-        Find("RocketTarget").AddComponent<Collider>();
-        Do("wait 0.5");
+        Do("goto PickUpPoint", "click RocketButton", "wait 3.5");
         Assert.Contains(EngineHost.Objects, o => o.name == "Explosion(Clone)");
         Do("wait 1.1");
         Assert.DoesNotContain(EngineHost.Objects, o => o.name.EndsWith("(Clone)"));

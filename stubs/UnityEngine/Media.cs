@@ -1,5 +1,7 @@
 // Stand-in for the engine: animation, audio, particles and renderers as plain data; nothing is drawn or heard.
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -16,7 +18,7 @@ namespace UnityEngine
         public float length => clip.length;
     }
 
-    public class Animation : Behaviour
+    public class Animation : Behaviour, IEnumerable
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         string playing;
@@ -44,6 +46,7 @@ namespace UnityEngine
 
         public void CrossFade(string name) => Play(name);
         public void Stop() => playing = null;
+        public IEnumerator GetEnumerator() => states.Values.GetEnumerator();
     }
 
     public class RuntimeAnimatorController : Object { }
@@ -54,6 +57,13 @@ namespace UnityEngine
         public RuntimeAnimatorController runtimeAnimatorController;
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
+        /// <summary>The parameters that have been set, as the controller would declare them.</summary>
+        public AnimatorControllerParameter[] parameters => bools.Keys.Select(k => new AnimatorControllerParameter { name = k }).ToArray();
+    }
+
+    public class AnimatorControllerParameter
+    {
+        public string name;
     }
 
     public class AudioClip : Object
