@@ -598,7 +598,7 @@ public class GpUiManager : MonoBehaviour
         {
             StopCoroutine("startFilling");
         }
-        StartCoroutine(startFilling(0.1f));
+        StartCoroutine("startFilling", 0.1f);
     }
     /// <summary>
     /// Adds 0.1 each second by re-starting itself until the fill reaches 1, giving a refill of
@@ -620,7 +620,7 @@ public class GpUiManager : MonoBehaviour
             else
             {
                 rocketLauncherButton.gameObject.transform.GetChild(0).GetComponent<Image>().fillAmount += val;
-                StartCoroutine(startFilling(0.1f));
+                StartCoroutine("startFilling", 0.1f);
             }
         }
         else

@@ -52,6 +52,9 @@ public class WeaponTests : SceneTest
         Assert.True(button.interactable);
         Assert.False(Active("RocketOverlay"));
         Assert.False(Get<SoundManager>("SoundManager").playRocketSoundOnce);
+        Do("click RocketButton", "wait 5");
+        Assert.True(Active("RocketOverlay"));
+        Assert.InRange(Fill("RocketOverlay"), 0.35f, 0.6f);
         NoErrors();
     }
 

@@ -165,6 +165,9 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName)
             => Engine.StartRoutine(this, (IEnumerator)Engine.Call(this, Engine.Method(GetType(), methodName), null), methodName);
 
+        public Coroutine StartCoroutine(string methodName, object value)
+            => Engine.StartRoutine(this, (IEnumerator)Engine.Call(this, Engine.Method(GetType(), methodName), new[] { value }), methodName);
+
         /// <summary>Stops only the coroutines that were started by this name.</summary>
         public void StopCoroutine(string methodName) => routines.RemoveAll(c => c.methodName == methodName);
         public void StopCoroutine(IEnumerator routine) => routines.RemoveAll(c => c.routine == routine);
