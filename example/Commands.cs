@@ -71,6 +71,9 @@ public class Commands
             case "look":
                 Look();
                 return true;
+            case "watch":
+                ConsoliAds.Instance.RewardedVideoWatched();
+                break;
             case "quit":
                 Application.Quit();
                 return false;

@@ -79,29 +79,31 @@ public class GpUiManager : MonoBehaviour
 
     #endregion
     int levelNumber;
+    bool ratesHalved;
     public GameObject jetCanvas;
     public GameObject robotCanvas;
     public GameObject rccCanvas;
     /// <summary>
     /// The halvings stack: from level 14 on, with the double time purchase, the timer drains at a
-    /// quarter speed, so 0.01 per second becomes 0.0025. Because the serialized field itself is
-    /// changed, each further enable of this component halves it again.
+    /// quarter speed, so 0.01 per second becomes 0.0025. The serialized fields themselves are
+    /// changed, so this is done on the first enable only.
     /// </summary>
     private void OnEnable()
     {
         levelNumber = GameConstants.currentLevel;
-        if (levelNumber >= 14)
+        if (levelNumber >= 14 && !ratesHalved)
         {
             timeDecreaseAmount = timeDecreaseAmount / 2;
         }
-        if (PlayerPrefs.GetInt(MyPlayerPrefs.doubleTime, 0) == 1)
+        if (PlayerPrefs.GetInt(MyPlayerPrefs.doubleTime, 0) == 1 && !ratesHalved)
         {
             timeDecreaseAmount = timeDecreaseAmount / 2;
         }
-        if (PlayerPrefs.GetInt(MyPlayerPrefs.doubleStamina, 0) == 1)
+        if (PlayerPrefs.GetInt(MyPlayerPrefs.doubleStamina, 0) == 1 && !ratesHalved)
         {
             staminaDecreaseAmount = staminaDecreaseAmount / 2;
         }
+        ratesHalved = true;
         // Both flags are static and outlive the scene, so they have to be cleared here or the next
         // level's complete and fail dialogues would never open.
         GameConstants.levelFailed = false;
@@ -202,15 +204,14 @@ public class GpUiManager : MonoBehaviour
     {
         if (rocketLauncherButton.interactable.Equals(!check) && !check)
         {
-            StartCoroutine(fillNow());
+            StartCoroutine("fillNow");
             rocketLauncherButton.gameObject.transform.GetChild(0).gameObject.SetActive(true);
             rocketLauncherButton.gameObject.transform.GetChild(0).GetComponent<Image>().fillAmount = 0;
         }
         else
         {
             rocketLauncherButton.gameObject.transform.GetChild(0).gameObject.SetActive(false);
-            // The string overload only stops coroutines started by name, and fillNow is started
-            // with an IEnumerator, so this call may leave it running.
+            // fillNow is started by name, so the string overload stops it.
             StopCoroutine("fillNow");
         }
         rocketLauncherButton.interactable = check;

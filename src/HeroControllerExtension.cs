@@ -20,14 +20,16 @@ public class HeroControllerExtension : MonoBehaviour {
 	public GameObject rocketLauncher;
 	public GameObject[] flyParticles;
 	public AudioSource metalSound;
+    bool healthDoubled;
     /// <summary>
-    /// Doubling both values keeps the ratio the same. Doing it again on each re-enable doubles them
-    /// again.
+    /// Doubling both values keeps the ratio the same. It is done on the first enable only, so a
+    /// re-enable keeps the health that is left.
     /// </summary>
     private void OnEnable()
     {
-        if (PlayerPrefs.GetInt(MyPlayerPrefs.doubleHealth, 0) == 1)
+        if (!healthDoubled && PlayerPrefs.GetInt(MyPlayerPrefs.doubleHealth, 0) == 1)
         {
+            healthDoubled = true;
             healthLeft = healthLeft * 2;
             totalHealth = totalHealth * 2;
         }

@@ -33,7 +33,7 @@ public class HomingMissile_Launcher : MonoBehaviour {
     RaycastHit hit;
     private void LateUpdate()
     {
-        if (Physics.Linecast(rocketLauncher.transform.position, target.transform.position, out hit)) {
+        if (target != null && Physics.Linecast(rocketLauncher.transform.position, target.transform.position, out hit)) {
             Debug.Log("blocked");
         }
         if (followTarget&& target != null) {

@@ -123,11 +123,9 @@ public class LevelEndHandler : MonoBehaviour
     {
         SoundManager.instance.PlayButtonClickSound();
         GameConstants.unlockNextLevel = true;
+        // The ad's reward, VideoCompleted, comes once the video is watched to its end.
+        ConsoliAds.Instance.levelEndHandler = this;
         ConsoliGSSUtills.showRewardedVideo();
-        if (ConsoliAds.Instance.IsRewardedVideoAvailable(4))
-        {
-            VideoCompleted();
-        }
     }
 
     /// <summary>

@@ -70,7 +70,8 @@ public class LevelSelectionScript : MonoBehaviour, IGSSInAppPurchases
 
    
     /// <summary>
-    /// The level starts only if slot 4 reports a video available at the moment of this call.
+    /// The level starts from the ad's reward, startWatchVideoLevel, once the video is watched to
+    /// its end.
     /// </summary>
     public void watchVideoToPlay(int value)
     {
@@ -84,7 +85,6 @@ public class LevelSelectionScript : MonoBehaviour, IGSSInAppPurchases
         if (ConsoliAds.Instance.IsRewardedVideoAvailable(4))
         {
             Debug.Log("InVideo Loaded");
-            startWatchVideoLevel();
         }
 
     }

@@ -116,11 +116,16 @@ public class MiniGun_FireScript_Handler : MonoBehaviour
             {
 
                 spawnParticle(hit.transform, hit.point);
+                redCrossHair.SetActive(false);
             }
             else
             {
                 redCrossHair.SetActive(false);
             }
+        }
+        else
+        {
+            redCrossHair.SetActive(false);
         }
 
         Debug.DrawLine(startPosition.position, transform.GetChild(0).position, Color.red);
@@ -153,6 +158,7 @@ public class MiniGun_FireScript_Handler : MonoBehaviour
             // Releasing fire clears the target and re-arms the shell spawner.
             newTarget = null;
             once = false;
+            StopCoroutine("spawnEmptyBullets");
             firing = false;
             stopping = true;
             SoundManager.instance.SetMiniGunFiredSound(false);

@@ -52,7 +52,7 @@ public class RobotController : MonoBehaviour
             isWalkingSound = true;
             // SoundWait clears the flag after 1 second, so this restarts at most once per second
             // while walking.
-            StartCoroutine(SoundWait());
+            StartCoroutine("SoundWait");
         }
 
         mAnimation.CrossFade("walking");
@@ -71,7 +71,7 @@ public class RobotController : MonoBehaviour
 
     public void Idle()
     {
-        StopCoroutine(SoundWait());
+        StopCoroutine("SoundWait");
         // Clearing the flag lets the next Walking call start a new timer.
         isWalkingSound = false;
         mAnimation.CrossFade("idle");

@@ -214,12 +214,11 @@ public class RobotSelectionHandler : MonoBehaviour, IGSSInAppPurchases
         GameConstants.addCoins = true;
         ConsoliGSSUtills.showRewardedVideo();
         Debug.Log("InVideo btn press");
-        // Coins are granted right after the show call whenever placement 4 reports an available
-        // video.
+        // Coins are granted by the ad's reward, AddCoinsForWatchVideo, once the video is watched
+        // to its end.
         if (ConsoliAds.Instance.IsRewardedVideoAvailable(4))
         {
             Debug.Log("InVideo Loaded");
-            AddCoinsForWatchVideo();
         }
     }
 

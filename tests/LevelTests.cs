@@ -146,6 +146,8 @@ public class LevelTests : SceneTest
         Open(5, () => { PlayerPrefs.SetInt(MyPlayerPrefs.LevelsUnlocked, 5); ConsoliAds.Instance.LoadRewarded(4); });
         Find("HUD").GetComponent<GpUiManager>().ShowLevelFailDialogue();
         Do("wait 1.1", "click WatchVideo");
+        Assert.Equal(5, PlayerPrefs.GetInt(MyPlayerPrefs.LevelsUnlocked));
+        Do("watch");
         Assert.Equal(6, PlayerPrefs.GetInt(MyPlayerPrefs.LevelsUnlocked));
         Assert.False(GameConstants.unlockNextLevel);
         Assert.True(Active("RobotSelection"));
@@ -153,7 +155,7 @@ public class LevelTests : SceneTest
 
         Open(2, () => { PlayerPrefs.SetInt(MyPlayerPrefs.LevelsUnlocked, 5); ConsoliAds.Instance.LoadRewarded(4); });
         Find("HUD").GetComponent<GpUiManager>().ShowLevelFailDialogue();
-        Do("wait 1.1", "click WatchVideo");
+        Do("wait 1.1", "click WatchVideo", "watch");
         Assert.Equal(5, PlayerPrefs.GetInt(MyPlayerPrefs.LevelsUnlocked));
     }
 

@@ -64,8 +64,8 @@ public class SceneTests : SceneTest
     [Fact]
     public void RobotTurnsIntoAJetAndBack()
     {
-        Play(1);
-        Do("goto ConversionZone", "click JetButton");
+        Open(1, () => PlayerPrefs.SetInt(MyPlayerPrefs.doubleHealth, 1));
+        Do("wait 16.5", "click ObjectiveOK", "goto ConversionZone", "click JetButton");
         Assert.False(Active("Robot0"));
         Assert.True(Active("RobotToJet") && Active("JetControls") && !Active("RobotControls"));
         Do("wait 4");
@@ -79,6 +79,8 @@ public class SceneTests : SceneTest
         Do("click RobotModeButton", "wait 4.1");
         Assert.True(Active("Robot0") && Active("RobotControls") && !Active("Jet"));
         Assert.Equal(Find("Jet").transform.position.z, Find("Robot0").transform.position.z, 1);
+        Do("send Robot0 ApplyDamage 50");
+        Assert.Equal(0.75f, Fill("Health"));
     }
 
     [Fact]

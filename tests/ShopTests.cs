@@ -41,6 +41,8 @@ public class ShopTests : SceneTest
     {
         OpenLevelSelection(0);
         Do("click WatchVideo7");
+        Assert.True(Active("LevelSelection"));
+        Do("watch");
         Assert.True(Active("RobotSelection"));
         Assert.Equal(7, GameConstants.currentLevel);
         Assert.True(GameConstants.isWatchVideoLevel);
@@ -107,6 +109,8 @@ public class ShopTests : SceneTest
     {
         Open(arrange: () => PlayerPrefs.SetInt(MyPlayerPrefs.RobotSelectionFirstTime, 1));
         Do("click Play", "click Level0", "click WatchVideoForCoins");
+        Assert.Equal(0, PlayerPrefs.GetInt(MyPlayerPrefs.coins));
+        Do("watch", "watch");
         Assert.Equal(100, PlayerPrefs.GetInt(MyPlayerPrefs.coins));
         Assert.Equal("100", TextOf("TotalCoins"));
         Do("click UnlockAllRobots", "click RightArrow");

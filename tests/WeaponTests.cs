@@ -27,6 +27,8 @@ public class WeaponTests : SceneTest
         Assert.False(Playing("MiniGunFire"));
         Do("wait 1");
         Assert.DoesNotContain(EngineHost.Objects, o => o.name.EndsWith("(Clone)"));
+        Do("goto PickUpPoint");
+        Assert.False(Active("RedCrossHair"));
         NoErrors();
     }
 
@@ -66,6 +68,11 @@ public class WeaponTests : SceneTest
         Assert.Contains(EngineHost.Objects, o => o.name == "Explosion(Clone)");
         Do("wait 1.1");
         Assert.DoesNotContain(EngineHost.Objects, o => o.name.EndsWith("(Clone)"));
+
+        Play(1);
+        Find("RocketTarget").tag = "Untagged";
+        Do("click RocketButton", "wait 1");
+        NoErrors();
     }
 
     [Fact]

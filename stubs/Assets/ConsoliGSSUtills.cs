@@ -5,7 +5,11 @@ public class ConsoliGSSUtills
     public static void showAd(int placement) => System.Console.WriteLine("Ad shown: interstitial " + placement);
     public static void showBanner() => System.Console.WriteLine("Ad shown: banner");
     public static void showExitAd() => System.Console.WriteLine("Ad shown: exit");
-    public static void showRewardedVideo() => System.Console.WriteLine("Ad shown: rewarded video");
+    public static void showRewardedVideo()
+    {
+        System.Console.WriteLine("Ad shown: rewarded video");
+        ConsoliAds.Instance.ShowRewardedVideo();
+    }
 }
 
 /// <summary>The same helper under its second name.</summary>
