@@ -54,11 +54,11 @@ public class LevelHandler : MonoBehaviour
         if (currentLevel <= GameConstants.TotalLevels)
         {
             string level = currentLevel.ToString();
-            ConsoliPELDERIXUtills.logScreen(ConsoliAds.Instance.productName + "Level " + level +" Started.");
+            ConsoliGSSUtills.logScreen(ConsoliAds.Instance.productName + "Level " + level +" Started.");
         }
         else
         {
-            ConsoliPELDERIXUtills.logScreen(ConsoliAds.Instance.productName + " Robots War Level Started. ");
+            ConsoliGSSUtills.logScreen(ConsoliAds.Instance.productName + " Robots War Level Started. ");
         }
 
         Debug.Log("current2 " + GameConstants.currentLevel);

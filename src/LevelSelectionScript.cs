@@ -78,7 +78,7 @@ public class LevelSelectionScript : MonoBehaviour, IGSSInAppPurchases
         SoundManager.instance.PlayButtonClickSound();
         levelNo = value;
 
-        ConsoliPELDERIXUtills.showRewardedVideo();
+        ConsoliGSSUtills.showRewardedVideo();
 
         Debug.Log("InVideo btn press");
 
@@ -108,18 +108,18 @@ public class LevelSelectionScript : MonoBehaviour, IGSSInAppPurchases
         var buyId = unlockAllLevels;
         Debug.Log("Going to Purchase " + buyId);
         // SKU index 1 must match the check in PurchaseSuccessful.
-        PELDERIXInAppPurchases.PurchaseItem(PELDERIXInAppPurchases.instance.SKUS[1].ID, this);
+        GSSInAppPurchases.PurchaseItem(GSSInAppPurchases.instance.SKUS[1].ID, this);
     }
     public void PurchaseSuccessful(string id)
     {
-        if (id.Equals(PELDERIXInAppPurchases.instance.SKUS[1].ID))
+        if (id.Equals(GSSInAppPurchases.instance.SKUS[1].ID))
         {
             // Writes TotalLevels, so the cards redrawn below open every index up to that value.
             PlayerPrefs.SetInt(MyPlayerPrefs.LevelsUnlocked, GameConstants.TotalLevels);
             unlockAllButton.SetActive(false);
             unlockLevels();
             GameAnalyticsSDK.GameAnalytics.NewDesignEvent("UI_Navigation:Level_Selection_Screen:unlockAll", 0f);
-            ConsoliPELDERIXUtills.logScreen(ConsoliAds.Instance.productName + " => Store => Unlock All Levels Purchased");
+            ConsoliGSSUtills.logScreen(ConsoliAds.Instance.productName + " => Store => Unlock All Levels Purchased");
             Debug.Log("Unlock All Levels Purchased");
         }
     }
@@ -147,7 +147,7 @@ public class LevelSelectionScript : MonoBehaviour, IGSSInAppPurchases
         levelNo = levelNumber;
         SoundManager.instance.PlayButtonClickSound();
 
-        ConsoliPELDERIXUtills.showAd(5);
+        ConsoliGSSUtills.showAd(5);
 
         if (PlayerPrefs.GetInt(MyPlayerPrefs.LevelsUnlocked, 0) >= levelNo || levelNumber > GameConstants.TotalLevels)
         {
@@ -165,7 +165,7 @@ public class LevelSelectionScript : MonoBehaviour, IGSSInAppPurchases
     public void ContractsButtonUp()
     {
         SoundManager.instance.PlayButtonClickSound();
-        ConsoliPELDERIXUtills.logScreen(ConsoliAds.Instance.productName + " => Contracts button pressed.");
+        ConsoliGSSUtills.logScreen(ConsoliAds.Instance.productName + " => Contracts button pressed.");
         simpleLevels.SetActive(false);
     }
 

@@ -48,7 +48,7 @@ public class MainMenuHandler : MonoBehaviour
     IEnumerator ShowBanner()
     {
         yield return new WaitForSeconds(2f);
-        ConsoliPELDERIXUtills.showBanner();
+        ConsoliGSSUtills.showBanner();
     }
 
 
@@ -61,7 +61,7 @@ public class MainMenuHandler : MonoBehaviour
             if (!once)
             {
                 once = true;
-                ConsoliPELDERIXUtills.showExitAd();
+                ConsoliGSSUtills.showExitAd();
                 StartCoroutine("EnableExitAd");
             }
         }

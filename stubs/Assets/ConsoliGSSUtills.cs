@@ -12,7 +12,4 @@ public class ConsoliGSSUtills
     }
 }
 
-/// <summary>The same helper under its second name.</summary>
-public class ConsoliPELDERIXUtills : ConsoliGSSUtills { }
-
 namespace UnityEngine.Advertisements { }

@@ -32,6 +32,3 @@ public class GSSInAppPurchases : MonoBehaviour
         else listener.PurchaseFailed(id);
     }
 }
-
-/// <summary>The same billing class under its second name.</summary>
-public class PELDERIXInAppPurchases : GSSInAppPurchases { }
