@@ -28,8 +28,7 @@ public class DailyRewardManager : MonoBehaviour
 		if(!GameConstants.adjustTimer)
 		{
 			GameConstants.adjustTimer = true;
-			long StartedAt = Convert.ToInt64(System.DateTime.Now.ToBinary().ToString());
-			GameConstants.gameStartTime = StartedAt;
+			GameConstants.gameStartTime = System.DateTime.Now.ToBinary();
 		}
 		currentDate = System.DateTime.Now;
 		// On the first run the stored time defaults to now, so the difference starts at zero.
@@ -55,8 +54,7 @@ public class DailyRewardManager : MonoBehaviour
 	void OnApplicationQuit ()
 	{
 		currentDate = System.DateTime.Now;
-		long temp = GameConstants.gameStartTime;
-		oldDate = DateTime.FromBinary(temp);
+		oldDate = DateTime.FromBinary(GameConstants.gameStartTime);
 		TimeSpan tempDifference = currentDate.Subtract(oldDate);
 		// Adds this session's length to the total so time played also counts toward the day.
 		GameConstants.difference += tempDifference;

@@ -64,7 +64,6 @@ public class GameManagerBike: MonoBehaviour
 		BikeCamera.SetActive (true);
 		bikeCam.target = vehicle [0].transform;
 		bikeCam.StartCam ();
-		vehicle [0].gameObject.GetComponent<BikeControl> ();
 
 		// The robot button waits one second after the bike appears so the swap cannot start again
 		// at once.

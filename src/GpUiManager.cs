@@ -406,8 +406,7 @@ public class GpUiManager : MonoBehaviour
                 gameCompleteDialogue.SetActive(true);
             }
             jetmap.SetActive(false);
-            string a = PlayerPrefs.GetInt(MyPlayerPrefs.LevelsUnlocked, 0).ToString();
-            ConsoliGSSUtills.logScreen(ConsoliAds.Instance.productName + " => Level " + a + " Completed.");
+            ConsoliGSSUtills.logScreen(ConsoliAds.Instance.productName + " => Level " + PlayerPrefs.GetInt(MyPlayerPrefs.LevelsUnlocked, 0) + " Completed.");
 
             StartCoroutine(ShowCoins(true));
             StartCoroutine(CallAd(2));
@@ -515,8 +514,7 @@ public class GpUiManager : MonoBehaviour
             // which uses the unlocked count.
             if (levelNumber <= GameConstants.TotalLevels)
             {
-                string a = (levelNumber + 1).ToString();
-                ConsoliGSSUtills.logScreen(ConsoliAds.Instance.productName + " => Level " + a + " Failed.");
+                ConsoliGSSUtills.logScreen(ConsoliAds.Instance.productName + " => Level " + (levelNumber + 1) + " Failed.");
 
             }
             else

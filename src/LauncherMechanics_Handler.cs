@@ -50,7 +50,7 @@ public class LauncherMechanics_Handler : MonoBehaviour {
         yield return new WaitForSeconds(0f);
         // The spawned rotation comes from the prefab, not from the spawn point, so aiming comes
         // only from the rocket's homing.
-        GameObject Bullet_Emiter = Instantiate(rocket, rocketSpawn_Point.transform.position, rocket.transform.rotation) as GameObject;
+        Instantiate(rocket, rocketSpawn_Point.transform.position, rocket.transform.rotation);
     }
 
 }

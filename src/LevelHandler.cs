@@ -53,8 +53,7 @@ public class LevelHandler : MonoBehaviour
         // Levels up to TotalLevels log their own number; the robot battles above share one label.
         if (currentLevel <= GameConstants.TotalLevels)
         {
-            string level = currentLevel.ToString();
-            ConsoliGSSUtills.logScreen(ConsoliAds.Instance.productName + "Level " + level +" Started.");
+            ConsoliGSSUtills.logScreen(ConsoliAds.Instance.productName + "Level " + currentLevel +" Started.");
         }
         else
         {
@@ -162,7 +161,7 @@ public class LevelHandler : MonoBehaviour
                 ShowWeaponary();
         }
 
-        levelModel = transform.transform.GetChild(currentLevel).GetComponent<LevelModel>();
+        levelModel = transform.GetChild(currentLevel).GetComponent<LevelModel>();
         // The level's child object is activated here, after the events, and then the spawn is
         // requested.
         levelModel.gameObject.SetActive(true);

@@ -105,8 +105,7 @@ public class LevelSelectionScript : MonoBehaviour, IGSSInAppPurchases
     {
         SoundManager.instance.PlayButtonClickSound();
 
-        var buyId = unlockAllLevels;
-        Debug.Log("Going to Purchase " + buyId);
+        Debug.Log("Going to Purchase " + unlockAllLevels);
         // SKU index 1 must match the check in PurchaseSuccessful.
         GSSInAppPurchases.PurchaseItem(GSSInAppPurchases.instance.SKUS[1].ID, this);
     }

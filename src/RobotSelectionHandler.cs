@@ -180,8 +180,7 @@ public class RobotSelectionHandler : MonoBehaviour, IGSSInAppPurchases
     public void unlockAllButtonClicked()
     {
         SoundManager.instance.PlayButtonClickSound();
-        var itemToPurchase = unlockAllLRobots;
-        Debug.Log("Going to Purchase " + itemToPurchase);
+        Debug.Log("Going to Purchase " + unlockAllLRobots);
         // SKUS[6] is the unlock-all product. The result comes back through PurchaseSuccessful.
         GSSInAppPurchases.PurchaseItem(GSSInAppPurchases.instance.SKUS[6].ID, this);
     }
