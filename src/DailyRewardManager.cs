@@ -32,14 +32,14 @@ public class DailyRewardManager : MonoBehaviour
 		}
 		currentDate = System.DateTime.Now;
 		// On the first run the stored time defaults to now, so the difference starts at zero.
-		long tempOld = Convert.ToInt64(PlayerPrefs.GetString("sysString", System.DateTime.Now.ToBinary().ToString()));
-		oldDate = DateTime.FromBinary(tempOld);
-		TimeSpan difference1 = currentDate.Subtract(oldDate);
+		long savedTime = Convert.ToInt64(PlayerPrefs.GetString("sysString", System.DateTime.Now.ToBinary().ToString()));
+		oldDate = DateTime.FromBinary(savedTime);
+		TimeSpan difference = currentDate.Subtract(oldDate);
 		// The stored total is parsed from TimeSpan.ToString, so saved and parsed formats must
 		// match.
-		TimeSpan totalDifference1 = TimeSpan.Parse(PlayerPrefs.GetString("differnce", difference1.ToString()));
-		GameConstants.difference = totalDifference1;
-		GameConstants.difference += difference1;
+		TimeSpan savedDifference = TimeSpan.Parse(PlayerPrefs.GetString("differnce", difference.ToString()));
+		GameConstants.difference = savedDifference;
+		GameConstants.difference += difference;
 		Debug.Log(GameConstants.difference.Hours);
 		// After more than 23 hours the accumulated time resets to zero.
 		if (GameConstants.difference.TotalHours > 23)
@@ -55,9 +55,9 @@ public class DailyRewardManager : MonoBehaviour
 	{
 		currentDate = System.DateTime.Now;
 		oldDate = DateTime.FromBinary(GameConstants.gameStartTime);
-		TimeSpan tempDifference = currentDate.Subtract(oldDate);
+		TimeSpan sessionLength = currentDate.Subtract(oldDate);
 		// Adds this session's length to the total so time played also counts toward the day.
-		GameConstants.difference += tempDifference;
+		GameConstants.difference += sessionLength;
 		Debug.Log(GameConstants.difference);
 		// The key names sysString and differnce must stay as spelled or saved progress is lost.
 		PlayerPrefs.SetString("sysString", System.DateTime.Now.ToBinary().ToString());

@@ -13,7 +13,7 @@ public class HomingMissile_Launcher : MonoBehaviour {
     public GameObject noTarget;
     public GameObject target;
     public GameObject[] enemiesInScene;
-    GameObject temp;
+    GameObject closestEnemy;
     public bool enemyFound;
     bool followTarget = true;
     public delegate void RocketLauncherFired(GameObject enemy, HomingMissile_Launcher referenceObject);
@@ -64,7 +64,7 @@ public class HomingMissile_Launcher : MonoBehaviour {
 
     /// <summary>
     /// Compares squared distances to skip square roots. With an empty array it returns the previous
-    /// temp value, which may be null.
+    /// closestEnemy, which may be null.
     /// </summary>
     GameObject findClosestTarget()
     {
@@ -76,12 +76,12 @@ public class HomingMissile_Launcher : MonoBehaviour {
             float currentDistance = diff.sqrMagnitude;
             if (currentDistance < distance)
             {
-                temp = enemiesInScene[x];
+                closestEnemy = enemiesInScene[x];
                 distance = currentDistance;
             }
         }
 
-        return temp;
+        return closestEnemy;
     }
 
     /// <summary>
@@ -112,11 +112,11 @@ public class HomingMissile_Launcher : MonoBehaviour {
     /// </summary>
     void CreateExplosion()
     {
-        GameObject temp = Instantiate(explosion, this.transform.position, this.transform.rotation);
+        GameObject explosionEffect = Instantiate(explosion, this.transform.position, this.transform.rotation);
         GetComponent<AudioSource>().Play();
 		gameObject.GetComponent<MeshRenderer> ().enabled = false;
         gameObject.transform.GetChild(0).gameObject.SetActive(false);
-        Destroy(temp, 1f);
+        Destroy(explosionEffect, 1f);
         Destroy(gameObject,1f);
     }
     public void DestroyGameobject()

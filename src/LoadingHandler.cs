@@ -39,15 +39,15 @@ public class LoadingHandler : MonoBehaviour
     {
         while (LoadingLayer.color.a > 0)
         {
-            Color temp = LoadingLayer.color;
+            Color color = LoadingLayer.color;
 
 
 
-            temp.a -= alphaDecreaseAmount;
+            color.a -= alphaDecreaseAmount;
 
 
 
-            LoadingLayer.color = temp;
+            LoadingLayer.color = color;
 
             yield return new WaitForSeconds(0.05f);
         }

@@ -187,9 +187,9 @@ public class MiniGun_FireScript_Handler : MonoBehaviour
         }
     }
 
-    public void fireButton_State(bool temp)
+    public void fireButton_State(bool isPressed)
 	{
-        if (temp == true)
+        if (isPressed == true)
         {
             gunStartFiring = true;
         }
@@ -225,8 +225,8 @@ public class MiniGun_FireScript_Handler : MonoBehaviour
 	/// </summary>
 	void spawnParticle(Transform obj,Vector3 pos)
 	{
-      GameObject temp=  Instantiate(fireParticle, pos, obj.rotation);
-        Destroy(temp, 1f);
+      GameObject particle=  Instantiate(fireParticle, pos, obj.rotation);
+        Destroy(particle, 1f);
 	}
 
 
